@@ -46,7 +46,7 @@ namespace AxSelviNix {
     /// control.
     /// </summary>
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public class AxWeltano_PDFReaderAXEventMulticaster : SelviNix._DWeltano_PDFReaderAXEvents {
+    public class AxWeltano_PDFReaderAXEventMulticaster : ZenvoTro._DWeltano_PDFReaderAXEvents {
         
         private AxWeltano_PDFReaderAX parent;
         

@@ -18,7 +18,7 @@ namespace AxSelviNix {
         /// Typed reference to the control's dispatch interface. It stays null until
         /// AttachInterfaces succeeds, and every forwarding member checks it first.
         /// </summary>
-        private SelviNix._DWeltano_PDFReaderAX ocx;
+        private ZenvoTro._DWeltano_PDFReaderAX ocx;
         
         /// <summary>
         /// Created together with cookie in CreateSink. It must stay referenced for as long as the
@@ -723,7 +723,7 @@ namespace AxSelviNix {
                 // or the control has no matching connection point, the constructor throws. The
                 // catch then leaves cookie null and no events are raised, but the control itself
                 // still works.
-                this.cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(this.ocx, this.eventMulticaster, typeof(SelviNix._DWeltano_PDFReaderAXEvents));
+                this.cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(this.ocx, this.eventMulticaster, typeof(ZenvoTro._DWeltano_PDFReaderAXEvents));
             }
             catch (System.Exception) {
             }
@@ -750,7 +750,7 @@ namespace AxSelviNix {
         /// </summary>
         protected override void AttachInterfaces() {
             try {
-                this.ocx = ((SelviNix._DWeltano_PDFReaderAX)(this.GetOcx()));
+                this.ocx = ((ZenvoTro._DWeltano_PDFReaderAX)(this.GetOcx()));
             }
             catch (System.Exception) {
             }
