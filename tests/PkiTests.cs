@@ -67,6 +67,7 @@ namespace Tests
             var key = (RSA)new X509Certificate2(Path.Combine(Data, UsbCert)).PublicKey.Key;
             Assert.True(key.VerifyHash(hash, Convert.FromBase64String(signature), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
             Assert.Null(WeltanoInterop.Get().signHash(Cert(StaffCert), hash));
+            Assert.NotNull(WeltanoInterop.Get().signHash(Cert("devices/KEY002/keypairs/sign/cert.pem"), hash));
         }
 
         [Fact]
