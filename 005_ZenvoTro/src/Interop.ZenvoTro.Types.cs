@@ -1,8 +1,5 @@
 namespace ZenvoTro {
-    using System;
-    using System.Collections;
     using System.Runtime.InteropServices;
-    using System.Runtime.InteropServices.ComTypes;
 
     /// <summary>
     /// The control's dispatch interface, with every member that AxSelviNix.AxWeltano_PDFReaderAX

@@ -1,4 +1,9 @@
+using System;
+using System.IO;
 using System.Windows.Forms;
+using AxSelviNix;
+using Core.Events;
+using Prism.Events;
 using SumatraPDF;
 
 namespace Core.UI.Pdf
@@ -32,15 +37,6 @@ namespace Core.UI.Pdf
             sumatraPDFControl.LoadFile(sumatraPDFControl.FilePath, toFirstPage ? 1 : Page);
         }
     }
-}
-
-namespace Core.UI.Pdf
-{
-    using System;
-    using System.IO;
-    using AxSelviNix;
-    using Core.Events;
-    using Prism.Events;
 
     /// <summary>
     /// The browser that opens, seals and saves a PDF.
