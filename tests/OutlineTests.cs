@@ -2,11 +2,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using AxSelviNix;
 using BidderEditor.ViewModels;
 using Core.Common;
 using Core.Model;
 using Core.Services;
 using Core.UI.Nav;
+using Core.UI.Pdf;
 using Core.Utils;
 using PdfSharp.Pdf.IO;
 using Prism.Events;
@@ -101,22 +103,28 @@ namespace Tests
         [Fact]
         public void SetBookMarksOnASealedFileRestoresItsBackupWhenConfirmed()
         {
-            _file.签章状态 = "已签章";
-            _file.签章数量 = 2;
-            User.NewPdf(Path.Combine(_dir, "A.pdfbak"), 4);
             var vm = OpenOnPage(2);
             Child(vm, "1.1").IsCheck = true;
+            Child(vm, "2.1").IsCheck = true;
+            User.Answering(() => vm.SetBookMarkCommond.Execute(null), DialogResult.OK);
+            SignBrowerLocator.Current = new PDFReaderSignBrowser(new AxWeltano_PDFReaderAX_StandIn(), _container.Resolve<IEventAggregator>());
+            var sign = _container.Resolve<SignViewModel>();
+            sign.SelectedItem = _file;
+            sign.OpenFile(Path.Combine(_dir, "A.pdf"));
+            sign.SignCommond.Execute(null);
+            User.Answering(() => sign.SaveSignCommond.Execute(null), DialogResult.OK);
+            Assert.Equal("已签章", _file.签章状态);
+            vm.Browser.Page = 3;
+            Child(vm, "1.2").IsCheck = true;
 
             Assert.Equal(1, User.Answering(() => vm.SetBookMarkCommond.Execute(null), DialogResult.Cancel));
             Assert.Equal("已签章", _file.签章状态);
-            Assert.Empty(Bookmarks());
+            Assert.Equal(new[] { "1业绩@2", "1方案@2" }, Bookmarks());
 
             Assert.Equal(2, User.Answering(() => vm.SetBookMarkCommond.Execute(null), DialogResult.OK));
             Assert.Equal("未签章", _file.签章状态);
             Assert.Equal(0, _file.签章数量);
-            Assert.Equal(new[] { "1业绩@2" }, Bookmarks());
-            using (var doc = PdfReader.Open(Path.Combine(_dir, "A.pdf"), PdfDocumentOpenMode.Import))
-                Assert.Equal(4, doc.PageCount);
+            Assert.Equal(new[] { "1业绩@2", "1方案@2", "2资质@3" }, Bookmarks());
         }
 
         [Fact]

@@ -71,6 +71,7 @@ namespace Core.UI.Pdf
         private string _file;
         private bool _needExternalSignBtn;
         private bool _needSaveBtn;
+        private bool _unsealedWhenOpened;
 
         public PDFReaderSignBrowser(AxWeltano_PDFReaderAX reader, IEventAggregator eventAggregator)
         {
@@ -85,7 +86,9 @@ namespace Core.UI.Pdf
             _file = path;
             _needExternalSignBtn = needExternalSignBtn;
             _needSaveBtn = needSaveBtn;
-            return Reader.OpenPDF(path);
+            bool opened = Reader.OpenPDF(path);
+            _unsealedWhenOpened = opened && Reader.GetSignatureCount() == 0;
+            return opened;
         }
 
         public bool CloseFile()
@@ -119,10 +122,12 @@ namespace Core.UI.Pdf
 
         /// <summary>
         /// Writes the reader's document over the opened file and announces it as
-        /// security://PdfSaved?path=&lt;escaped full path&gt;.
+        /// security://PdfSaved?path=&lt;escaped full path&gt;. A file opened with no seal is first
+        /// kept as &lt;file&gt;bak, which setting bookmarks on the sealed file restores.
         /// </summary>
         public void Save()
         {
+            if (_unsealedWhenOpened) File.Copy(_file, _file + "bak", true);
             File.WriteAllBytes(_file, (byte[])Reader.GetPDFBytes());
             _eventAggregator.GetEvent<SecurityEvent>().Publish("security://PdfSaved?path=" + Uri.EscapeDataString(Path.GetFullPath(_file)));
         }
