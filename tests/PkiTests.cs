@@ -29,7 +29,7 @@ namespace Tests
             _cloud.MountAllCloudKeyWithNoLogin("{\"appId\":\"bid-editor\"}");
             Assert.True(_cloud.GetSeal(Cert(StaffCert)));
             Assert.Equal(new[] { 0 }, _cloud.m_sealInfo.Keys);
-            Assert.Equal(File.ReadAllText(Path.Combine(Data, "cloud/staff01/1/1.txt")), Encoding.Unicode.GetString(_cloud.m_sealInfo[0]));
+            Assert.Equal(File.ReadAllText(Path.Combine(Data, "cloud/staff01/1/2.txt")), Encoding.Unicode.GetString(_cloud.m_sealInfo[0]));
         }
 
         [Fact]
@@ -38,7 +38,7 @@ namespace Tests
             _cloud.MountAllCloudKeyWithNoLogin("{}");
             Assert.True(_cloud.GetSeal(Cert(UsbCert)));
             Assert.Equal(new[] { 1 }, _cloud.m_sealInfo.Keys);
-            Assert.Equal(File.ReadAllBytes(Path.Combine(Data, "devices/KEY001/seals/1/1_公章.png")), _cloud.m_sealInfo[1]);
+            Assert.Equal(File.ReadAllBytes(Path.Combine(Data, "devices/KEY001/seals/1/3_合同章.png")), _cloud.m_sealInfo[1]);
         }
 
         [Fact]

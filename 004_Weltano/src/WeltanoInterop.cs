@@ -418,6 +418,10 @@ namespace Weltano
                                 IntPtr hCert = WeltanoInterop.WeltanoPKICertNewCert(pData, certbin.Length);
                                 if (hCert == IntPtr.Zero)
                                 {
+                                    Marshal.FreeHGlobal(pData);
+                                    WeltanoInterop.WeltanoPKICryptoFreeKeypair(hKey);
+                                    WeltanoInterop.WeltanoPKICryptoFreeDevice(hDevice);
+                                    WeltanoInterop.WeltanoPKICryptoFreeDevices(hDeviceSet);
                                     return false;
                                 }
                                 Marshal.FreeHGlobal(pData);
@@ -425,6 +429,9 @@ namespace Weltano
                                 // Only the certificate at index 0 of each keypair is compared. Any
                                 // further certificates held by the same keypair are not examined.
                                 int ret = WeltanoInterop.WeltanoPKICryptoGetCertificate(hKey, 0, out hCert1);
+                                // Only the certificate was needed from the keypair, so it is freed
+                                // here on every path; the seal work below uses the device handle.
+                                WeltanoInterop.WeltanoPKICryptoFreeKeypair(hKey);
 
                                 if (ret == 1)//成功
                                 {
@@ -482,10 +489,9 @@ namespace Weltano
                                                                 Marshal.Copy(sealPicture, data, 0, sealPictureLen);
                                                                 WeltanoInterop.WeltanoSealFreeMemroy(sealPicture);
                                                                 // Every picture is stored under the same key, the
-                                                                // seal type. Dictionary.Add throws ArgumentException
-                                                                // if that key already exists, for example when a
-                                                                // second picture arrives for the same type.
-                                                                sealInfo.Add(type, data);
+                                                                // seal type, so a later picture of the same type
+                                                                // replaces an earlier one.
+                                                                sealInfo[type] = data;
                                                             }
 
                                                         }
@@ -507,8 +513,21 @@ namespace Weltano
                                                 }
 
                                             }
+                                            // A store whose count could not be read, or that holds
+                                            // no seal, is closed here; one with seals was closed
+                                            // above and left the loop.
+                                            WeltanoInterop.WeltanoSealFreeHandle(sealHandle);
                                         }
                                     }
+                                    else
+                                    {
+                                        WeltanoInterop.WeltanoPKICertFreeCert(hCert);
+                                        WeltanoInterop.WeltanoPKICertFreeCert(hCert1);
+                                    }
+                                }
+                                else
+                                {
+                                    WeltanoInterop.WeltanoPKICertFreeCert(hCert);
                                 }
                             }
                         }
@@ -544,6 +563,7 @@ namespace Weltano
             IntPtr hCert = WeltanoPKICertNewCert(pData, certbin.Length);
             if (hCert == IntPtr.Zero)
             {
+                Marshal.FreeHGlobal(pData);
                 return null;
             }
             Marshal.FreeHGlobal(pData);

@@ -278,8 +278,8 @@ namespace Weltano
                     return false;
                 }
                 // The UTF-16 string is stored back as UTF-16 bytes under key 0, the staff type. A
-                // second stream would reuse key 0, and Add throws on an existing key.
-                m_sealInfo.Add(0,System.Text.UnicodeEncoding.Unicode.GetBytes(Marshal.PtrToStringUni(pSealStream)));
+                // later stream replaces an earlier one under that key.
+                m_sealInfo[0] = System.Text.UnicodeEncoding.Unicode.GetBytes(Marshal.PtrToStringUni(pSealStream));
                 // Stream memory belongs to the cloud-key library and is released only after it has
                 // been copied.
                 WeltanoTALRARIACloudKeyFreeMemory.Invoke(pSealStream);
