@@ -32,7 +32,7 @@ namespace Tests
             var docChanges = Changes(doc);
             doc.Name = "技术标";
             Assert.Equal("有更新", doc.ChangedState);
-            Assert.Equal(new[] { "Name" }, docChanges);
+            Assert.Equal(new[] { "ChangedState", "Name" }, docChanges);
 
             var chant = new ChantMetaDiff { OldName = "报价", Name = "报价", OldDataType = "数字", NewDataType = "文本" };
             Assert.Equal("有更新", chant.ChangedState);

@@ -20,6 +20,8 @@ namespace BidderEditor.ViewModels
                         return;
 
                     _name = value;
+                    // The rows' ChangedState compares their old name with Name.
+                    OnPropertyChanged("ChangedState");
                     OnPropertyChanged(nameof(Name));
                 }
             }

@@ -377,7 +377,7 @@ namespace BidderEditor.ViewModels
             }
             catch (Exception exception)
             {
-                Log.Error("关闭设置异常："+exception.Message, null);
+                Log.Error("关闭设置异常：", exception);
             }
         }
         public RelayCommand CloseCommond => new RelayCommand(CloseHandler);

@@ -36,7 +36,7 @@ namespace BidderEditor.ViewModels
 
 
         private  SlnService _slnService ;
-        private SignViewModel(IContainerProvider containerProvider) :base(containerProvider)
+        public SignViewModel(IContainerProvider containerProvider) :base(containerProvider)
         {
             _slnService = containerProvider.Resolve<SlnService>();
             IEventAggregator ea = this._containerProvider.Resolve<IEventAggregator>();

@@ -1,6 +1,6 @@
 // Stand-in for Prism's container (Prism.Ioc), which no package registry serves here: a small
 // container that the start fills with instances; any other class is built through its
-// constructor (a non-public one too), its parameters resolved from the container.
+// public constructor, its parameters resolved from the container.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,7 +39,7 @@ namespace Prism.Ioc
                 return instance;
             if (type.IsAbstract)
                 throw new InvalidOperationException("Nothing is registered for " + type.FullName);
-            var constructor = type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            var constructor = type.GetConstructors(BindingFlags.Instance | BindingFlags.Public)
                 .OrderByDescending(c => c.GetParameters().Length).First();
             return constructor.Invoke(constructor.GetParameters().Select(p => Resolve(p.ParameterType)).ToArray());
         }
