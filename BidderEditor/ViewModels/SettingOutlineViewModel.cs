@@ -39,7 +39,7 @@ namespace BidderEditor.ViewModels
                 // SetBookMarkCommond is raised with the selection so the bound command is re-read
                 // whenever the target file changes.
                 OnPropertyChanged(nameof(SetBookMarkCommond));
-                OnPropertyChanged("" + nameof(SelectItem) + "");
+                OnPropertyChanged(nameof(SelectItem));
             }
         }
 
@@ -55,7 +55,7 @@ namespace BidderEditor.ViewModels
                 _reviewPointSettings = value;
                 OnPropertyChanged(nameof(SetBookMarkCommond));
                 OnPropertyChanged(nameof(CloseCommond));
-                OnPropertyChanged("" + nameof(评审点设置) + "");
+                OnPropertyChanged(nameof(评审点设置));
             }
         }
 
@@ -67,7 +67,7 @@ namespace BidderEditor.ViewModels
             {
                 if (Equals(_reviewItems, value)) return;
                 _reviewItems = value;
-                OnPropertyChanged("" + nameof(g评审项目) + "");
+                OnPropertyChanged(nameof(g评审项目));
             }
         }
 
@@ -105,26 +105,26 @@ namespace BidderEditor.ViewModels
         /// </summary>
         public void Inti()
         {
-            int perIndex = 1;
+            int parentIndex = 1;
             评审点设置.Clear();
-            foreach (var model in _gmodel.评审项目.GroupBy(x => x.评分项))
+            foreach (var group in _gmodel.评审项目.GroupBy(x => x.评分项))
             {
                 int subIndex = 1;
                 // The parent row is a new item that copies the group key into both name fields;
                 // the children are the model's own items, so their ID and IsCheck are rewritten in
                 // place.
-                var it = new 评审项目()
+                var parentItem = new 评审项目()
                 {
-                    ID = perIndex.ToString(),
-                    评分项 = model.Key,
-                    评分子项 = model.Key,
+                    ID = parentIndex.ToString(),
+                    评分项 = group.Key,
+                    评分子项 = group.Key,
                 };
-                foreach (var perModel in model.OrderBy(x => x.评分子项))
+                foreach (var childItem in group.OrderBy(x => x.评分子项))
                 {
-                    perModel.ID = string.Format("{0}.{1}", perIndex, subIndex);
+                    childItem.ID = string.Format("{0}.{1}", parentIndex, subIndex);
                     // Cleared first so a criterion stays unchecked unless the current page's saved
                     // list holds its key.
-                    perModel.IsCheck = false;
+                    childItem.IsCheck = false;
                     var page = CurrentPage;
                     if (SelectItem.PageSetDictionary.ContainsKey(page))
                     {
@@ -133,17 +133,17 @@ namespace BidderEditor.ViewModels
                         {
                             // The page key format is "评分项_评分子项"; it must match the one
                             // DoSetBookMark writes and CloseHandler reads.
-                            if (s.Equals(perModel.评分项+"_"+perModel.评分子项))
+                            if (s.Equals(childItem.评分项+"_"+childItem.评分子项))
                             {
-                                perModel.IsCheck = true;
+                                childItem.IsCheck = true;
                             }
                         }
                     }
-                    it.Children.Add(perModel);
+                    parentItem.Children.Add(childItem);
                     subIndex++;
                 }
-                评审点设置.Add(it);
-                perIndex++;
+                评审点设置.Add(parentItem);
+                parentIndex++;
             }
             // Rebuilding resets SetEnable to false on every call.
             SetEnable = false;
@@ -158,7 +158,7 @@ namespace BidderEditor.ViewModels
                 _browser = value;
                 OnPropertyChanged(nameof(CurrentPage));
                 OnPropertyChanged(nameof(SetBookMarkCommond));
-                OnPropertyChanged("" + nameof(Browser) + "");
+                OnPropertyChanged(nameof(Browser));
             }
         }
 
@@ -175,12 +175,7 @@ namespace BidderEditor.ViewModels
                         {
                             if (item != null)
                             {
-                                bool isWork = false;
-                                if (item.导入状态.Equals("已导入"))
-                                {
-                                    isWork = true;
-                                }
-                                return isWork;
+                                return item.导入状态.Equals("已导入");
                             }
 
                             return false;
@@ -190,7 +185,7 @@ namespace BidderEditor.ViewModels
             {
                 if (Equals(投标文件组成, value)) return;
                 OnPropertyChanged(nameof(CloseCommond));
-                OnPropertyChanged("" + nameof(投标文件组成) + "");
+                OnPropertyChanged(nameof(投标文件组成));
             }
         }
 
@@ -210,12 +205,12 @@ namespace BidderEditor.ViewModels
                 PdfUtil.RemoveBookMark(filepath, "评分点",CurrentPage);
                 foreach (var evaluateItem in  评审点设置)
                 {
-                    foreach (var child1Item in evaluateItem.Children)
+                    foreach (var childItem in evaluateItem.Children)
                     {
-                        if (child1Item.IsCheck)
+                        if (childItem.IsCheck)
                         {
-                            pageOutlines.Add(child1Item.评分项+"_"+child1Item.评分子项);
-                            PdfUtil.AddBookMark(filepath, "评分点", child1Item.评分子项, CurrentPage);
+                            pageOutlines.Add(childItem.评分项+"_"+childItem.评分子项);
+                            PdfUtil.AddBookMark(filepath, "评分点", childItem.评分子项, CurrentPage);
                         }
                     }
                 }
@@ -226,7 +221,6 @@ namespace BidderEditor.ViewModels
                     SelectItem.PageSetDictionary[CurrentPage] = pageOutlines;
                 }
                 //设置菜单评分点
-                var gmodel = _containerProvider.Resolve<GEditorModel>();
                 var gconfig = _containerProvider.Resolve<GConfig>();
                 foreach (var itemMenu in gconfig.Menus)
                 {
@@ -248,7 +242,7 @@ namespace BidderEditor.ViewModels
             }
             catch (Exception e)
             {
-                Log.Error("分点设置异常：",e);;
+                Log.Error("分点设置异常：",e);
 
             }
 
@@ -325,9 +319,9 @@ namespace BidderEditor.ViewModels
             {
                 foreach (var evaluateItem in 评审点设置)
                 {
-                    foreach (var pageEditorViewModel in evaluateItem.Children)
+                    foreach (var childItem in evaluateItem.Children)
                     {
-                        pageEditorViewModel.书签设置结果 = "";
+                        childItem.书签设置结果 = "";
                         foreach (var fileItem in  投标文件组成)
                         {
                             List<int> pageIndexs = new List<int>();
@@ -336,7 +330,7 @@ namespace BidderEditor.ViewModels
                             {
                                 foreach (var item in outlineItem.Value)
                                 {
-                                    if (item.Equals(pageEditorViewModel.评分项 + "_" + pageEditorViewModel.评分子项))
+                                    if (item.Equals(childItem.评分项 + "_" + childItem.评分子项))
                                     {
                                         pageIndexs.Add(outlineItem.Key);
                                     }
@@ -344,7 +338,7 @@ namespace BidderEditor.ViewModels
                             }
                             // The page list is stored per file even when empty, so every imported
                             // file name gets an entry.
-                            pageEditorViewModel.PageSetDictionary[fileItem.文件名称] = pageIndexs;
+                            childItem.PageSetDictionary[fileItem.文件名称] = pageIndexs;
                             string result = fileItem.文件名称 + "[";
                             foreach (var pageIndex in pageIndexs)
                             {
@@ -359,20 +353,20 @@ namespace BidderEditor.ViewModels
                             result = result+ "]";
                             if (isExist)
                             {
-                                pageEditorViewModel.书签设置结果 =
-                                    pageEditorViewModel.书签设置结果 + result +" ";
+                                childItem.书签设置结果 =
+                                    childItem.书签设置结果 + result +" ";
                             }
                         }
-                        if (string.IsNullOrEmpty(pageEditorViewModel.书签设置结果))
+                        if (string.IsNullOrEmpty(childItem.书签设置结果))
                         {
-                            pageEditorViewModel.书签设置结果 = "未设置";
+                            childItem.书签设置结果 = "未设置";
                         }
                     }
                 }
 
-                var gmodel = _containerProvider.Resolve<GConfig>();
+                var gconfig = _containerProvider.Resolve<GConfig>();
 
-                UpdateMenus(gmodel.Menus);
+                UpdateMenus(gconfig.Menus);
                 _slnService.CloseFullWindow();
             }
             catch (Exception exception)

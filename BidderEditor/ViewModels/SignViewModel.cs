@@ -82,7 +82,7 @@ namespace BidderEditor.ViewModels
                 if (Equals(_selectedItem, value)) return;
                 _selectedItem = value;
                 OnPropertyChanged(nameof(CanSign));
-                this.OnPropertyChanged("" + nameof(SelectedItem) + "");
+                this.OnPropertyChanged(nameof(SelectedItem));
             }
 
         }
@@ -97,10 +97,9 @@ namespace BidderEditor.ViewModels
 
                 if (SelectedItem == null)
                 {
-                    return false; ;
+                    return false;
                 }
-                var result = (SelectedItem.类型.Equals("明标"));
-                return result;
+                return SelectedItem.类型.Equals("明标");
 
             }
         }
