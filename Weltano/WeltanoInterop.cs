@@ -374,9 +374,8 @@ namespace Weltano
             // enumerated. The type passed here is also the key under which pictures are stored in
             // sealInfo.
             WeltanoTALRARIAInterop.Get().SetUseSealType(type);
-            IntPtr hDeviceSet = IntPtr.Zero;
             // -1 asks for devices of every type. The second argument is reserved and must be 0.
-            hDeviceSet = WeltanoInterop.WeltanoPKICryptoGetAllDevices(-1, 0);
+            IntPtr hDeviceSet = WeltanoInterop.WeltanoPKICryptoGetAllDevices(-1, 0);
             // If no device set can be obtained, this is the only path that returns false. The
             // caller then tries the next source.
             if (hDeviceSet == IntPtr.Zero)//为空
@@ -433,7 +432,7 @@ namespace Weltano
                                 // here on every path; the seal work below uses the device handle.
                                 WeltanoInterop.WeltanoPKICryptoFreeKeypair(hKey);
 
-                                if (ret == 1)//成功
+                                if (ret == WELTANO_PKI_SUCCESS)//成功
                                 {
                                     // A nonzero result means the two certificates are equal. Both
                                     // native certificate handles are released before the seal work
@@ -457,7 +456,7 @@ namespace Weltano
                                             // never treated as a valid count. Only a positive
                                             // count reaches the loop.
                                             ret = WeltanoInterop.WeltanoSealGetCount(sealHandle, out sealCount);
-                                            if (ret == 1)//成功
+                                            if (ret == WELTANO_SEAL_SUCCESS)//成功
                                             {
                                                 if (sealCount > 0)
                                                 {
@@ -471,7 +470,7 @@ namespace Weltano
                                                         // straight away, with the seal library's own free
                                                         // function.
                                                         ret = WeltanoInterop.WeltanoSealGetInfor(sealHandle, k, out sealId, out sealName, out sealNameLen);
-                                                        if (ret == 1)
+                                                        if (ret == WELTANO_SEAL_SUCCESS)
                                                         {
                                                             //成功
                                                             WeltanoInterop.WeltanoSealFreeMemroy(sealName);
@@ -481,7 +480,7 @@ namespace Weltano
                                                             // must be copied out before WeltanoSealFreeMemroy is
                                                             // called on it.
                                                             ret = WeltanoInterop.WeltanoSealGetPicture(sealHandle, sealId, out sealPicture, out sealPictureLen);
-                                                            if (ret == 1)//成功
+                                                            if (ret == WELTANO_SEAL_SUCCESS)//成功
                                                             {
                                                                 // A length of 0 gives an empty array, and
                                                                 // Marshal.Copy then copies nothing.
@@ -597,7 +596,7 @@ namespace Weltano
             int ret = WeltanoPKICryptoSignHash(hKey, algo, null, hash, hash.Length, out sign, out signLen);
             // The keypair is released whether or not signing succeeded.
             WeltanoPKICryptoFreeKeypair(hKey);
-            if (ret != 1)
+            if (ret != WELTANO_PKI_SUCCESS)
             {
                 return null;
             }

@@ -173,10 +173,9 @@ namespace Weltano
 			{
 				return false;
 			}
-			IntPtr pAdr = IntPtr.Zero;
             // Each export is looked up independently, so one missing export does not stop the
             // others from binding.
-            pAdr = GetProcAddress(m_hModule, "WeltanoTALRARIACloudKeyLastErrorMessage");
+            IntPtr pAdr = GetProcAddress(m_hModule, "WeltanoTALRARIACloudKeyLastErrorMessage");
 			if (pAdr != IntPtr.Zero)
 			{ 
                 WeltanoTALRARIACloudKeyLastErrorMessage = (_dllWeltanoTALRARIACloudKeyLastErrorMessage)Marshal.GetDelegateForFunctionPointer(pAdr, typeof(_dllWeltanoTALRARIACloudKeyLastErrorMessage)); 
@@ -279,7 +278,7 @@ namespace Weltano
                 }
                 // The UTF-16 string is stored back as UTF-16 bytes under key 0, the staff type. A
                 // later stream replaces an earlier one under that key.
-                m_sealInfo[0] = System.Text.UnicodeEncoding.Unicode.GetBytes(Marshal.PtrToStringUni(pSealStream));
+                m_sealInfo[USE_SEAL_TYPE_STAFF] = System.Text.UnicodeEncoding.Unicode.GetBytes(Marshal.PtrToStringUni(pSealStream));
                 // Stream memory belongs to the cloud-key library and is released only after it has
                 // been copied.
                 WeltanoTALRARIACloudKeyFreeMemory.Invoke(pSealStream);
