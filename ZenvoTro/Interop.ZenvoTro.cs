@@ -99,7 +99,7 @@ namespace ZenvoTro {
             // The byte array is the interface ID of the control's event interface; the container
             // must return a connection point for it, and pCP is used unchecked.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCP);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+            this.m_ConnectionPoint = pCP;
             // The helper list is created together with the connection point and dropped together
             // with it, so a null list means no connection point is held.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
